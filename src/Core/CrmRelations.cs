@@ -644,4 +644,301 @@ namespace DorreNex.priroto.rest.Core
         Email_Template,
         Sender,
     }
+    public enum CurrenciesRelations
+    {
+    }
+    public enum CurrencyInfosRelations
+    {
+    }
+    public enum DashboardItemPresetsRelations
+    {
+    }
+    public enum DashboardTemplatesRelations
+    {
+    }
+    public enum DeletedEntitiesRelations
+    {
+    }
+    public enum DiscussionPostsRelations
+    {
+    }
+    public enum HolidaysRelations
+    {
+    }
+    public enum NotificationsRelations
+    {
+    }
+    public enum OrganizationsRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum PaymentsRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum PicklistValueTranslationRelations
+    {
+    }
+    public enum PicklistValuesRelations
+    {
+    }
+    public enum PicklistsRelations
+    {
+    }
+    public enum PlanAreasRelations
+    {
+    }
+    public enum PlanRowsRelations
+    {
+    }
+    public enum PlanTypesRelations
+    {
+    }
+    public enum PlansRelations
+    {
+    }
+    public enum PortalUsersRelations
+    {
+    }
+    public enum PortalsRelations
+    {
+    }
+    public enum PotentialsRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum PriceBooksRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum ProductBundlesRelations
+    {
+    }
+    public enum ProductTaxesRelations
+    {
+    }
+    public enum ProductsRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum ProjectExpensesRelations
+    {
+    }
+    public enum ProjectRowsRelations
+    {
+    }
+    public enum ProjectStaffAssignmentsRelations
+    {
+    }
+    public enum ProjectStaffsRelations
+    {
+    }
+    public enum ProjectsRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum PublicSettingsRelations
+    {
+    }
+    public enum PurchaseOrderRowsRelations
+    {
+    }
+    public enum PurchaseOrdersRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum QAAnswersRelations
+    {
+    }
+    public enum QATemplatesRelations
+    {
+    }
+    public enum QuoteRowsRelations
+    {
+    }
+    public enum QuotesRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum ReceiptRowsRelations
+    {
+    }
+    public enum ReceiptsRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum RelatedListsRelations
+    {
+    }
+    public enum RelationsRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum SalesChannelsRelations
+    {
+    }
+    public enum SalesGroupsRelations
+    {
+    }
+    public enum SalesLocationsRelations
+    {
+    }
+    public enum SalesOrderRowsRelations
+    {
+    }
+    public enum SalesOrdersRelations
+    {
+    }
+    public enum SpacesRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum StudyPlanCoursesRelations
+    {
+    }
+    public enum StudyPlansRelations
+    {
+    }
+    public enum SurveyAnswersRelations
+    {
+    }
+    public enum SurveysRelations
+    {
+    }
+    public enum TargetGroupsRelations
+    {
+    }
+    public enum TasksRelations
+    {
+    }
+    public enum TaxClassInfosRelations
+    {
+    }
+    public enum TicketsRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum TriggersRelations
+    {
+    }
+    public enum UsersRelations
+    {
+    }
+    public enum VendorsRelations
+    {
+        Owner,
+        Creator,
+        Updater,
+        Client_Responsability_Unit,
+        Sales_Channel,
+        Sales_Group,
+        Sales_Location,
+        Files,
+        Esign_Documents,
+    }
+    public enum WarehouseProductStockChangesRelations
+    {
+    }
+    public enum WarehouseProductStocksRelations
+    {
+    }
+    public enum WarehousesRelations
+    {
+    }
 }

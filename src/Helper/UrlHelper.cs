@@ -19,7 +19,7 @@ namespace DorreNex.priroto.rest.Helper
         /// <param name="id">CRM id (can be null for post requests)</param>
         /// <param name="info">Object info with included fields and relations</param>
         /// <returns>String containing relative request url (without base url)</returns>
-        public static string CreateRequestUrl(string module, string id, CrmObjectInfo info)
+        public static string CreateRequestUrl(string module, string id, CrmObjectInfo info = null)
         {
             // if id is set use it
             var urlBuilder = new StringBuilder(!string.IsNullOrEmpty(id) ? module + "/" + id : module ?? "");

@@ -7,6 +7,7 @@ using System.Reflection;
 using DorreNex.priroto.rest.Core;
 using DorreNex.priroto.rest.DataObjects;
 using Newtonsoft.Json.Linq;
+using Module = DorreNex.priroto.rest.Core.Module;
 
 namespace DorreNex.priroto.rest.Helper
 {

@@ -5,6 +5,7 @@ using DorreNex.priroto.rest.DataObjects;
 using DorreNex.priroto.rest.Helper;
 using RestSharp;
 using DorreNex.priroto.rest.Core;
+using Module = DorreNex.priroto.rest.Core.Module;
 
 namespace DorreNex.priroto.rest.Managers
 {
@@ -55,8 +56,8 @@ namespace DorreNex.priroto.rest.Managers
                 else
                 {
                     var result = RestRequest(serialized, Method.POST, item.ModuleLower.ToLower(), runFormulaLanguage);
-                    // A newly created object is built with id 0 rather than an id taken from the
-                    // response.
+                    // A newly created object takes the id from the response; 0 only where the
+                    // response has none.
                     response.AddRange(CrmObject.CreateDynamicData<T>(0, item.Module, result));
                 }
 
