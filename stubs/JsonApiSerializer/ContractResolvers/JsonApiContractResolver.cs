@@ -29,7 +29,7 @@ namespace JsonApiSerializer.ContractResolvers
         protected override JsonArrayContract CreateArrayContract(Type objectType)
         {
             var contract = base.CreateArrayContract(objectType);
-            if (contract.CollectionItemType != null && ResolveContract(contract.CollectionItemType).Converter is ResourceConverter)
+            if (contract.CollectionItemType != null && ResolveContract(contract.CollectionItemType) is JsonObjectContract item && item.Converter is ResourceConverter)
             {
                 contract.Converter = new ResourceListConverter();
             }

@@ -25,8 +25,13 @@ namespace JsonApiSerializer.JsonConverters
         {
             writer.WriteStartObject();
             writer.WritePropertyName("data");
-            WriteResource(writer, value, serializer);
+            WriteData(writer, value, serializer);
             writer.WriteEndObject();
+        }
+
+        protected virtual void WriteData(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+            WriteResource(writer, value, serializer);
         }
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
@@ -117,7 +122,7 @@ namespace JsonApiSerializer.JsonConverters
 
         internal static bool IsResource(JsonContract contract)
         {
-            return contract.Converter is ResourceConverter || contract.Converter is ResourceListConverter;
+            return contract.Converter is ResourceConverter;
         }
 
         /// <summary>
@@ -205,25 +210,16 @@ namespace JsonApiSerializer.JsonConverters
     /// <summary>
     /// Set on the contract of a list of resources: {"data":[…]}.
     /// </summary>
-    public class ResourceListConverter : JsonConverter
+    public class ResourceListConverter : ResourceConverter
     {
-        public override bool CanConvert(Type objectType)
+        protected override void WriteData(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            // Attached to contracts only, never matched by type.
-            return false;
-        }
-
-        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
-        {
-            writer.WriteStartObject();
-            writer.WritePropertyName("data");
             writer.WriteStartArray();
             foreach (var item in (IEnumerable)value)
             {
-                ResourceConverter.WriteResource(writer, item, serializer);
+                WriteResource(writer, item, serializer);
             }
             writer.WriteEndArray();
-            writer.WriteEndObject();
         }
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
@@ -233,7 +229,7 @@ namespace JsonApiSerializer.JsonConverters
             var list = (IList)contract.DefaultCreator();
             foreach (var resource in (document["data"] as JArray)?.Children<JObject>() ?? Enumerable.Empty<JObject>())
             {
-                list.Add(ResourceConverter.ReadResource(resource, contract.CollectionItemType, serializer, document["included"] as JArray, new HashSet<string>()));
+                list.Add(ReadResource(resource, contract.CollectionItemType, serializer, document["included"] as JArray, new HashSet<string>()));
             }
             return list;
         }
