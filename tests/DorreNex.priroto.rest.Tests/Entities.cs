@@ -15,6 +15,8 @@ namespace DorreNex.priroto.rest.Tests
         [CrmFieldName("tags"), CrmSplitConvert(";")] public List<string> Tags { get; set; }
         [CrmFieldName("founded"), CrmDateTimeConvertUTC("UTC"), JsonConverter(typeof(InvalidDateTimeConverter))]
         public DateTime? Founded { get; set; }
+        [CrmFieldName("status"), JsonProperty(NullValueHandling = NullValueHandling.Ignore)] public string Status { get; set; }
+        [CrmFieldName("label")] public string Label { get; set; }
         [CrmRelation(AccountsRelations.Owner)] public User Owner { get; set; }
         [CrmRelation(AccountsRelations.Contacts)] public List<Contact> Contacts { get; set; }
     }

@@ -28,7 +28,7 @@ namespace DorreNex.priroto.rest.Tests
 
             Assert.Equal(Module.Accounts, info.Module);
             Assert.Equal("accounts", info.ModuleLower);
-            Assert.Equal(new[] { "id", "name", "tags", "founded" }, info.GetCrmFields());
+            Assert.Equal(new[] { "id", "name", "tags", "founded", "status", "label" }, info.GetCrmFields());
             Assert.Equal(";", info.Fields.Single(f => f.Name == "Tags").SplitConvert);
             Assert.Equal("UTC", info.Fields.Single(f => f.Name == "Founded").DateTimeConvertUTC);
             Assert.Equal(new[] { "Owner", "Contacts" }, info.Relations.Select(r => r.RelationMethod));
@@ -57,7 +57,7 @@ namespace DorreNex.priroto.rest.Tests
             var search = new CrmSearch { Fields = info.GetCrmFields(), Buffer = 50, PageNumber = 3, SortOrder = new CrmSortOrder(new[] { "name" }, SearchOrder.Desc) };
             var filter = Builders<Account>.Filter.Eq("name", "Acme") & Builders<Account>.Filter.Gte("size", 5);
 
-            Assert.Equal("/accounts?include=owner,contacts,contacts.owner&fields[accounts]=id,name,tags,founded&fields[owner]=id,user_name"
+            Assert.Equal("/accounts?include=owner,contacts,contacts.owner&fields[accounts]=id,name,tags,founded,status,label&fields[owner]=id,user_name"
                 + "&fields[contacts]=id,last_name&fields[users]=id,user_name&filter={ \"name\" : \"Acme\", \"size\" : { \"$gte\" : 5 } }&sort=-name&page[size]=50&page[number]=3",
                 UrlHelper.CreateSearchUrl(search, info, filter).ToString());
 

@@ -32,7 +32,7 @@ namespace DorreNex.priroto.rest.Tests
 
             Assert.StartsWith("{\"data\":{", written);
             Assert.True(JToken.DeepEquals(JObject.Parse(@"{""data"":{""type"":""accounts"",""id"":""4"",
-                ""attributes"":{""name"":""Acme"",""tags"":""a;b"",""founded"":""2020-01-02T00:00:00""},
+                ""attributes"":{""name"":""Acme"",""tags"":""a;b"",""founded"":""2020-01-02T00:00:00"",""label"":null},
                 ""relationships"":{""owner"":{""data"":{""type"":""users"",""id"":""2""}},""contacts"":{""data"":[{""type"":""contacts"",""id"":""8""}]}}}}"),
                 JObject.Parse(written)), written);
             Assert.Contains("\"id\":null", JsonHelper.JsonApiSerialize(new User()));

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DorreNex.priroto.rest.Authenticators;
+using DorreNex.priroto.rest.Core;
+using DorreNex.priroto.rest.DataObjects;
+using DorreNex.priroto.rest.Helper;
+using DorreNex.priroto.rest.Managers;
+using MongoDB.Driver;
+using Xunit;
+
+namespace DorreNex.priroto.rest.Tests
+{
+    [Collection("CrmServer")]
+    public class ServiceTests
+    {
+        private readonly CrmServerFixture server;
+
+        public ServiceTests(CrmServerFixture server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void JwtSignInOpensTheServiceAndAWrongPasswordFails()
+        {
+            RestManager.SetAuthorization(new CrmJwtAuthenticator("admin", "secret"), server.Url);
+            Assert.StartsWith("{\"data\":[", RestManager.GetRequest("accounts"));
+
+            RestManager.SetAuthorization(new CrmJwtAuthenticator("admin", "wrong"), server.Url);
+            Assert.Equal("Unauthorized", Assert.Throws<CrmException>(() => RestManager.GetRequest("accounts")).Message);
+        }
+
+        [Fact]
+        public void OAuth2SignInOpensTheService()
+        {
+            RestManager.SetAuthorization(new CrmOauth2Authenticator("admin", "secret"), server.Url);
+            Assert.StartsWith("{\"data\":[", RestManager.GetRequest("accounts"));
+        }
+
+        [Fact]
+        public void TheApiKeyIsRefused()
+        {
+            RestManager.SetAuthorization(new CrmApikeyAuthenticator("key"), server.Url);
+            Assert.Throws<NotSupportedException>(() => RestManager.GetRequest("accounts"));
+        }
+
+        [Fact]
+        public void SaveObjectCreatesAndUpdatesWithItsRelationIncluded()
+        {
+            server.SignIn();
+            var contact = SaveManager.SaveObject(new Contact { LastName = "Lee" }, null);
+
+            var created = SaveManager.SaveObject(new Account { Name = "Relation", Tags = new List<string> { "a", "b" }, Contacts = new List<Contact> { contact } }, null);
+            created.Name = "Relation 2";
+            var updated = SaveManager.SaveObject(created, null);
+
+            Assert.NotNull(contact.Id);
+            Assert.Equal(created.Id, updated.Id);
+            Assert.Equal("Relation 2", updated.Name);
+            Assert.Equal(new[] { "a", "b" }, updated.Tags);
+            Assert.Equal("Lee", updated.Contacts.Single().LastName);
+        }
+
+        [Fact]
+        public void SaveObjectWithALanguageRunsTheFieldFormulas()
+        {
+            server.SignIn();
+            var created = SaveManager.SaveObject(new Account { Name = "Formula" }, "en");
+
+            Assert.Equal("new", created.Status);
+            Assert.Equal("Formula (new)", created.Label);
+        }
+    
+        [Fact]
+        public void SaveCrmObjectCreatesAndUpdatesRecords()
+        {
+            server.SignIn();
+            var record = new CrmObject { Module = Module.Contacts };
+            record.Fields["last_name"] = "Kim";
+
+            var created = SaveManager.SaveCrmObject(new List<CrmObject> { record }, null).Single();
+            created.Fields["first_name"] = "Ada";
+            var updated = SaveManager.SaveCrmObject(new List<CrmObject> { created }, null).Single();
+
+            Assert.True(created.CrmId > 0);
+            Assert.Equal(created.CrmId, updated.CrmId);
+            Assert.Equal("Kim", updated.Fields["last_name"]);
+            Assert.Equal("Ada", updated.Fields["first_name"]);
+        }
+
+        [Fact]
+        public void UploadFilesAddsAFileToTheRecord()
+        {
+            server.SignIn();
+            var account = SaveManager.SaveObject(new Account { Name = "Upload" }, null);
+            var path = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(path, "hello");
+
+            var uploaded = SaveManager.UploadFiles(new List<FileUpload> { new FileUpload { Module = Module.Accounts, CrmId = account.Id, Path = path } }).Single();
+
+            Assert.Equal("files", uploaded.Data.Type);
+            Assert.Equal("5", uploaded.Data.Attributes["size"]);
+            Assert.Contains("\"id\":\"" + uploaded.Data.Id + "\"", RestManager.GetRequest("accounts/" + account.Id));
+        }
+
+        [Fact]
+        public void DeleteRequestRemovesTheRecordAndGetRequestThenAnswers404()
+        {
+            server.SignIn();
+            var account = SaveManager.SaveObject(new Account { Name = "Delete" }, null);
+
+            RestManager.DeleteRequest("accounts/" + account.Id);
+
+            Assert.Equal("404", RestManager.GetRequest("accounts/" + account.Id));
+        }
+
+        [Fact]
+        public void ATypedSearchPagesThroughFilteredSortedRecordsUpToTheLimit()
+        {
+            server.SignIn();
+            foreach (var name in new[] { "Page b", "Page e", "Page a", "Page d", "Page c", "Other" })
+            {
+                SaveManager.SaveObject(new Account { Name = name, Status = "paged" }, null);
+            }
+            var search = new CrmSearch { Buffer = 2, Limit = 4, SortOrder = new CrmSortOrder(new[] { "name" }, SearchOrder.Desc) };
+            var filter = Builders<Account>.Filter.Eq("status", "paged") & Builders<Account>.Filter.Gte("name", "Page");
+
+            var found = SearchManager.SearchFromItemInfo(search, Utility.GetObjectInfo(typeof(Account)), filter).Cast<Account>();
+
+            Assert.Equal(new[] { "Page e", "Page d", "Page c", "Page b" }, found.Select(a => a.Name));
+        }
+
+        [Fact]
+        public void ADynamicSearchReadsTheRecordsRelatedToARootWithTheirRelations()
+        {
+            server.SignIn();
+            var contacts = new[] { "Root 1", "Root 2" }.Select(name => SaveManager.SaveObject(new Contact { LastName = name }, null)).ToList();
+            var account = SaveManager.SaveObject(new Account { Name = "Root", Contacts = contacts }, null);
+            var path = System.IO.Path.GetTempFileName();
+            SaveManager.UploadFiles(new List<FileUpload> { new FileUpload { Module = Module.Contacts, CrmId = contacts[0].Id, Path = path } });
+            var search = new CrmSearch { Module = Module.Contacts, RootModule = Module.Accounts, Id = account.Id, CrmRelations = new List<CrmRelation> { new CrmRelation(ContactsRelations.Files) } };
+
+            var pages = SearchManager.SearchFromItemInfoYield<CrmObject>(search, null, null).ToList();
+
+            var found = pages.Single();
+            Assert.Equal(new[] { "Root 1", "Root 2" }, found.Select(c => c.Fields["last_name"]));
+            Assert.Equal(contacts.Select(c => c.Id), found.Select(c => c.CrmId));
+            Assert.Equal(Module.Files, found[0].Included.Single().Module);
+            Assert.Equal(new[] { found[0].Included.Single().CrmId.ToString() }, found[0].Relations["files"]);
+        }
+
+        [Fact]
+        public void OtherServiceErrorsReachTheCallerAsCrmExceptionOrUnknownException()
+        {
+            server.SignIn();
+            var search = new CrmSearch { Module = Module.Accounts };
+            var filter = Builders<CrmObject>.Filter.Exists("name");
+
+            Assert.Contains("$exists", Assert.Throws<CrmException>(() => SearchManager.SearchFromItemInfo(search, null, filter)).Message);
+            var missing = Assert.Throws<UnknownException>(() => SaveManager.SaveObject(new Account { Id = 999999, Name = "Missing" }, null));
+            Assert.Contains("999999", missing.Message);
+            Assert.IsType<CrmException>(missing.InnerException);
+        }
+}
+}
