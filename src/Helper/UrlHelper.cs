@@ -29,7 +29,7 @@ namespace DorreNex.priroto.rest.Helper
             if (info == null || !info.Relations.Any()) return urlBuilder.ToString();
 
             // build include string
-            urlBuilder.Append("?include=" + string.Join(",", info.Relations.Select(item => item.ModuleLower).ToList()));
+            urlBuilder.Append("?include=" + string.Join(",", info.Relations.Select(item => item.RelationMethod.ToLower()).ToList()));
 
             // include deeper structures
             IncludeDeeperRelationModules(info, urlBuilder);
@@ -87,8 +87,8 @@ namespace DorreNex.priroto.rest.Helper
             // include fields
             if (itemInfo != null && itemInfo.Relations.Any())
             {
-                // Here relations are named by RelationMethod, whereas CreateRequestUrl uses
-                // ModuleLower; the include list and fields keys must use the same naming.
+                // Relations are included by RelationMethod, the relationship's name, as in
+                // CreateRequestUrl.
                 searchUrl.Append("?include=" + string.Join(",", itemInfo.Relations.Select(item => item.RelationMethod.ToLower()).ToList()));
 
                 // Appends dotted paths such as ",parent.child" to the same include list, so this

@@ -46,7 +46,7 @@ namespace DorreNex.priroto.rest.Tests
             var info = Utility.GetObjectInfo(typeof(Account));
 
             Assert.Equal("accounts", UrlHelper.CreateRequestUrl("accounts", ""));
-            Assert.Equal("accounts/5?include=users,contacts,contacts.owner&fields[users]=id,user_name&fields[contacts]=id,last_name&fields[users]=id,user_name",
+            Assert.Equal("accounts/5?include=owner,contacts,contacts.owner&fields[users]=id,user_name&fields[contacts]=id,last_name&fields[users]=id,user_name",
                 UrlHelper.CreateRequestUrl(info.ModuleLower, "5", info));
         }
 

@@ -50,8 +50,9 @@ namespace DorreNex.priroto.rest.Tests
         {
             server.SignIn();
             var contact = SaveManager.SaveObject(new Contact { LastName = "Lee" }, null);
+            var owner = SaveManager.SaveObject(new User { UserName = "ann" }, null);
 
-            var created = SaveManager.SaveObject(new Account { Name = "Relation", Tags = new List<string> { "a", "b" }, Contacts = new List<Contact> { contact } }, null);
+            var created = SaveManager.SaveObject(new Account { Name = "Relation", Tags = new List<string> { "a", "b" }, Owner = owner, Contacts = new List<Contact> { contact } }, null);
             created.Name = "Relation 2";
             var updated = SaveManager.SaveObject(created, null);
 
@@ -60,6 +61,7 @@ namespace DorreNex.priroto.rest.Tests
             Assert.Equal("Relation 2", updated.Name);
             Assert.Equal(new[] { "a", "b" }, updated.Tags);
             Assert.Equal("Lee", updated.Contacts.Single().LastName);
+            Assert.Equal("ann", updated.Owner.UserName);
         }
 
         [Fact]
