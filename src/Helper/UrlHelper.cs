@@ -161,7 +161,7 @@ namespace DorreNex.priroto.rest.Helper
         /// </summary>
         /// <param name="itemInfo">Object info that contains include structure (tree)</param>
         /// <param name="searchUrl">URL to add information to</param>
-        private static void IncludeDeeperRelationModules(CrmObjectInfo itemInfo, StringBuilder searchUrl)
+        private static void IncludeDeeperRelationModules(CrmObjectInfo itemInfo, StringBuilder searchUrl, string path = "")
         {
             // check if deeper relations are available
             if (itemInfo.Relations.Any(i => i.Relations.Any()))
@@ -171,14 +171,14 @@ namespace DorreNex.priroto.rest.Helper
                     // only process if item has relations
                     if (item.Relations.Count() != 0)
                     {
-                        // Produces "method.child1,child2", so only the first child gets the parent
-                        // prefix in the resulting include list.
-                        searchUrl.Append("," + item.RelationMethod.ToLower() + "." +
-                                         string.Join(",", item.Relations.Select(item2 => item2.RelationMethod.ToLower()).ToList()));
+                        // Each child gets its whole dotted path from the searched record, e.g.
+                        // "method.child1,method.child2".
+                        searchUrl.Append("," +
+                                         string.Join(",", item.Relations.Select(item2 => path + item.RelationMethod.ToLower() + "." + item2.RelationMethod.ToLower()).ToList()));
                     }
 
                     // recursive
-                    IncludeDeeperRelationModules(item, searchUrl);
+                    IncludeDeeperRelationModules(item, searchUrl, path + item.RelationMethod.ToLower() + ".");
                 }
             }
         }

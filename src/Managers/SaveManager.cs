@@ -44,18 +44,18 @@ namespace DorreNex.priroto.rest.Managers
             foreach (var item in entitiesList as List<CrmObject>)
             {
                 var crmObject = new CrmObjectJson { Data = new Data { Type = item.ModuleLower, Id = string.IsNullOrEmpty(item.CrmId.ToString()) ? null : item.CrmId.ToString(), Attributes = item.Fields } };
-                // Reassigning the shared parameter means one unlisted module blanks the language
-                // for every later item in the list.
-                runFormulaLanguage = SanitizeFormulaLanguage(item.Module, runFormulaLanguage);
+                // Each item's language is worked out from the caller's, so one unlisted module
+                // blanks it for that item alone.
+                var formulaLanguage = SanitizeFormulaLanguage(item.Module, runFormulaLanguage);
                 var serialized = JsonHelper.JsonApiSerialize(crmObject);
                 if (!string.IsNullOrEmpty(item.CrmId.ToString()))
                 {
-                    var result = RestRequest(serialized, Method.PATCH, item.ModuleLower, runFormulaLanguage, item.CrmId.ToString());
+                    var result = RestRequest(serialized, Method.PATCH, item.ModuleLower, formulaLanguage, item.CrmId.ToString());
                     response.AddRange(CrmObject.CreateDynamicData<T>(item.CrmId, item.Module, result));
                 }
                 else
                 {
-                    var result = RestRequest(serialized, Method.POST, item.ModuleLower.ToLower(), runFormulaLanguage);
+                    var result = RestRequest(serialized, Method.POST, item.ModuleLower.ToLower(), formulaLanguage);
                     // A newly created object takes the id from the response; 0 only where the
                     // response has none.
                     response.AddRange(CrmObject.CreateDynamicData<T>(0, item.Module, result));

@@ -32,16 +32,17 @@ namespace DorreNex.priroto.rest.Managers
                 // mapped type declares.
                 search.Fields = itemInfo.GetCrmFields();
             }
-            // Records the caller's page size before DefaultBuffer runs; offsets and the full-page
-            // test use this value.
+            // The page size in force after DefaultBuffer; offsets and the full-page test use this
+            // value.
             int initBuffer = search.Buffer;
             search.DefaultBuffer();
+            initBuffer = search.Buffer;
             while (true)
             {
                 int buffer = search.Buffer;
                 if (search.Limit != null)
                 {
-                    // Trims the last page to the remaining limit; for example Limit 250 and buffer
+                    // Keeps only the records still under the limit; for example Limit 250 and buffer
                     // 100 give pages of 100, 100, then 50.
                     if (buffer > search.Limit - offset)
                     {
@@ -49,7 +50,6 @@ namespace DorreNex.priroto.rest.Managers
                     }
                 }
 
-                search.Buffer = buffer;
                 search.PageNumber = pageNumber;
                 bool first = false;
                 var data = new List<T>();
@@ -64,6 +64,7 @@ namespace DorreNex.priroto.rest.Managers
                     }
 
                     data = typeof(T) == typeof(CrmObject) ? CrmObject.CreateDynamicData<T>(search.Id, search.Module, result, search.RootModule) : JsonHelper.JsonApiDeserialize<List<T>>(result);
+                    data = data.Take(buffer).ToList();
                     if (data.Count > 0)
                     {
                         first = true;
@@ -102,6 +103,7 @@ namespace DorreNex.priroto.rest.Managers
             }
             int initBuffer = search.Buffer;
             search.DefaultBuffer();
+            initBuffer = search.Buffer;
             while (true)
             {
                 int buffer = search.Buffer;
@@ -113,7 +115,6 @@ namespace DorreNex.priroto.rest.Managers
                     }
                 }
 
-                search.Buffer = buffer;
                 search.PageNumber = pageNumber;
                 bool first = false;
                 var data = new List<T>();
@@ -126,6 +127,7 @@ namespace DorreNex.priroto.rest.Managers
                     }
 
                     data = typeof(T) == typeof(CrmObject) ? CrmObject.CreateDynamicData<T>(search.Id, search.Module, result, search.RootModule) : JsonHelper.JsonApiDeserialize<List<T>>(result);
+                    data = data.Take(buffer).ToList();
                     if (data.Count > 0)
                     {
                         first = true;

@@ -28,6 +28,16 @@ namespace DorreNex.priroto.rest.Tests
         public string Type { get; set; } = "contacts";
         [CrmFieldName("last_name")] public string LastName { get; set; }
         [CrmRelation(ContactsRelations.Owner)] public User Owner { get; set; }
+        [CrmRelation(ContactsRelations.Files)] public List<StoredFile> Files { get; set; }
+    }
+
+    [CrmModule("Files")]
+    public class StoredFile
+    {
+        [CrmFieldName("id")] public int? Id { get; set; }
+        public string Type { get; set; } = "files";
+        [CrmFieldName("name")] public string Name { get; set; }
+        [CrmRelation(FilesRelations.Owner)] public User Owner { get; set; }
     }
 
     [CrmModule("Users")]

@@ -34,7 +34,7 @@ namespace DorreNex.priroto.rest.Tests
             Assert.Equal(new[] { "Owner", "Contacts" }, info.Relations.Select(r => r.RelationMethod));
             var contacts = info.Relations[1];
             Assert.Equal(typeof(Contact), contacts.ItemType);
-            Assert.Equal(Module.Users, contacts.Relations.Single().Module);
+            Assert.Equal(new[] { Module.Users, Module.Files }, contacts.Relations.Select(r => r.Module));
 
             Assert.Contains("CrmModule attribute missing", Assert.Throws<Exception>(() => Utility.GetObjectInfo(typeof(NoModule))).Message);
             Assert.Contains("requires CrmRelation", Assert.Throws<Exception>(() => Utility.GetObjectInfo(typeof(UnmarkedList))).Message);
@@ -46,7 +46,8 @@ namespace DorreNex.priroto.rest.Tests
             var info = Utility.GetObjectInfo(typeof(Account));
 
             Assert.Equal("accounts", UrlHelper.CreateRequestUrl("accounts", ""));
-            Assert.Equal("accounts/5?include=owner,contacts,contacts.owner&fields[users]=id,user_name&fields[contacts]=id,last_name&fields[users]=id,user_name",
+            Assert.Equal("accounts/5?include=owner,contacts,contacts.owner,contacts.files,contacts.files.owner&fields[users]=id,user_name&fields[contacts]=id,last_name"
+                + "&fields[users]=id,user_name&fields[files]=id,name&fields[users]=id,user_name",
                 UrlHelper.CreateRequestUrl(info.ModuleLower, "5", info));
         }
 
@@ -57,8 +58,8 @@ namespace DorreNex.priroto.rest.Tests
             var search = new CrmSearch { Fields = info.GetCrmFields(), Buffer = 50, PageNumber = 3, SortOrder = new CrmSortOrder(new[] { "name" }, SearchOrder.Desc) };
             var filter = Builders<Account>.Filter.Eq("name", "Acme") & Builders<Account>.Filter.Gte("size", 5);
 
-            Assert.Equal("/accounts?include=owner,contacts,contacts.owner&fields[accounts]=id,name,tags,founded,status,label&fields[owner]=id,user_name"
-                + "&fields[contacts]=id,last_name&fields[users]=id,user_name&filter={ \"name\" : \"Acme\", \"size\" : { \"$gte\" : 5 } }&sort=-name&page[size]=50&page[number]=3",
+            Assert.Equal("/accounts?include=owner,contacts,contacts.owner,contacts.files,contacts.files.owner&fields[accounts]=id,name,tags,founded,status,label"
+                + "&fields[owner]=id,user_name&fields[contacts]=id,last_name&fields[users]=id,user_name&fields[files]=id,name&fields[users]=id,user_name&filter={ \"name\" : \"Acme\", \"size\" : { \"$gte\" : 5 } }&sort=-name&page[size]=50&page[number]=3",
                 UrlHelper.CreateSearchUrl(search, info, filter).ToString());
 
             var related = new CrmSearch { Module = Module.Contacts, RootModule = Module.Accounts, Id = 5, Buffer = 10, CrmRelations = new List<CrmRelation> { new CrmRelation(ContactsRelations.Owner) } };

@@ -75,20 +75,23 @@ namespace DorreNex.priroto.rest.Tests
         }
     
         [Fact]
-        public void SaveCrmObjectCreatesAndUpdatesRecords()
+        public void SaveCrmObjectCreatesAndUpdatesRecordsWithEachOnesFormulas()
         {
             server.SignIn();
-            var record = new CrmObject { Module = Module.Contacts };
-            record.Fields["last_name"] = "Kim";
+            var user = new CrmObject { Module = Module.Users };
+            user.Fields["user_name"] = "jdoe";
+            var record = new CrmObject { Module = Module.Accounts };
+            record.Fields["name"] = "Kaldera Oy";
 
-            var created = SaveManager.SaveCrmObject(new List<CrmObject> { record }, null).Single();
-            created.Fields["first_name"] = "Ada";
+            var created = SaveManager.SaveCrmObject(new List<CrmObject> { user, record }, "en")[1];
+            created.Fields["phone"] = "555";
             var updated = SaveManager.SaveCrmObject(new List<CrmObject> { created }, null).Single();
 
             Assert.True(created.CrmId > 0);
+            Assert.Equal("Kaldera Oy (new)", created.Fields["label"]);
             Assert.Equal(created.CrmId, updated.CrmId);
-            Assert.Equal("Kim", updated.Fields["last_name"]);
-            Assert.Equal("Ada", updated.Fields["first_name"]);
+            Assert.Equal("new", updated.Fields["status"]);
+            Assert.Equal("555", updated.Fields["phone"]);
         }
 
         [Fact]
@@ -125,12 +128,12 @@ namespace DorreNex.priroto.rest.Tests
             {
                 SaveManager.SaveObject(new Account { Name = name, Status = "paged" }, null);
             }
-            var search = new CrmSearch { Buffer = 2, Limit = 4, SortOrder = new CrmSortOrder(new[] { "name" }, SearchOrder.Desc) };
+            var search = new CrmSearch { Buffer = 2, Limit = 3, SortOrder = new CrmSortOrder(new[] { "name" }, SearchOrder.Desc) };
             var filter = Builders<Account>.Filter.Eq("status", "paged") & Builders<Account>.Filter.Gte("name", "Page");
 
             var found = SearchManager.SearchFromItemInfo(search, Utility.GetObjectInfo(typeof(Account)), filter).Cast<Account>();
 
-            Assert.Equal(new[] { "Page e", "Page d", "Page c", "Page b" }, found.Select(a => a.Name));
+            Assert.Equal(new[] { "Page e", "Page d", "Page c" }, found.Select(a => a.Name));
         }
 
         [Fact]
@@ -141,13 +144,13 @@ namespace DorreNex.priroto.rest.Tests
             var account = SaveManager.SaveObject(new Account { Name = "Root", Contacts = contacts }, null);
             var path = System.IO.Path.GetTempFileName();
             SaveManager.UploadFiles(new List<FileUpload> { new FileUpload { Module = Module.Contacts, CrmId = contacts[0].Id, Path = path } });
-            var search = new CrmSearch { Module = Module.Contacts, RootModule = Module.Accounts, Id = account.Id, CrmRelations = new List<CrmRelation> { new CrmRelation(ContactsRelations.Files) } };
+            var search = new CrmSearch { Module = Module.Contacts, RootModule = Module.Accounts, Id = account.Id, Limit = 1, CrmRelations = new List<CrmRelation> { new CrmRelation(ContactsRelations.Files) } };
 
             var pages = SearchManager.SearchFromItemInfoYield<CrmObject>(search, null, null).ToList();
 
             var found = pages.Single();
-            Assert.Equal(new[] { "Root 1", "Root 2" }, found.Select(c => c.Fields["last_name"]));
-            Assert.Equal(contacts.Select(c => c.Id), found.Select(c => c.CrmId));
+            Assert.Equal("Root 1", found.Single().Fields["last_name"]);
+            Assert.Equal(contacts[0].Id, found[0].CrmId);
             Assert.Equal(Module.Files, found[0].Included.Single().Module);
             Assert.Equal(new[] { found[0].Included.Single().CrmId.ToString() }, found[0].Relations["files"]);
         }
