@@ -52,7 +52,7 @@ namespace DorreNex.priroto.rest.Authenticators
                 this._token = JSONResp["access_token"].ToString();
             }
 
-            client.Authenticator = new OAuth2AuthorizationRequestHeaderAuthenticator(_token);
+            client.Authenticator = new OAuth2AuthorizationRequestHeaderAuthenticator(_token, "Bearer");
 
         }
     }

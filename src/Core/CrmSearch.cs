@@ -61,10 +61,10 @@ namespace DorreNex.priroto.rest.Core
                 return;
             }
 
-            // Integer division with null falling through to 1000. For 3 fields, 100000 / 3 gives
-            // 33333. With Fields null, the division is null, so 1000 is used, and the floor below
-            // raises it to 25000. An empty Fields array divides by zero and throws.
-            int buffer = 100000 / (int?)this.Fields?.Length ?? 1000;
+            // Integer division, with 1000 when there are no fields. For 3 fields, 100000 / 3 gives
+            // 33333. With Fields null or empty, 1000 is used, and the floor below raises it to
+            // 25000.
+            int buffer = this.Fields?.Length > 0 ? 100000 / this.Fields.Length : 1000;
             // Sets a floor of 25000. More than 4 fields always ends at 25000, for example 100000 /
             // 10 gives 10000, which is raised.
             if (buffer < 25000)

@@ -223,12 +223,11 @@ namespace DorreNex.priroto.rest.Helper
             SetSign(searchUrl);
 
             searchUrl.Append("sort=");
-            // A leading "-" marks descending order and applies only to the first field when
-            // several are joined.
+            // A leading "-" marks descending order, for each field when several are joined.
             if (search.SortOrder.Order == SearchOrder.Desc)
                 searchUrl.Append("-");
-            // Field is joined with "," so several sort fields become "a,b".
-            searchUrl.Append(string.Join(",", search.SortOrder.Field));
+            // Field is joined with "," so several sort fields become "a,b", or "-a,-b" descending.
+            searchUrl.Append(string.Join(search.SortOrder.Order == SearchOrder.Desc ? ",-" : ",", search.SortOrder.Field));
         }
 
         /// <summary>
@@ -250,10 +249,10 @@ namespace DorreNex.priroto.rest.Helper
             var registry = MongoDB.Bson.Serialization.BsonSerializer.SerializerRegistry;
             var serializer = registry.GetSerializer<T>();
             // Unescape turns JSON escape sequences back into plain characters; the result is
-            // appended without url encoding.
+            // url encoded, so a value with "&", "#", "+" or a space stays whole.
             var renderedFilter = Regex.Unescape(filter.Render(serializer, registry).ToString());
 
-            searchUrl.Append(renderedFilter);
+            searchUrl.Append(System.Uri.EscapeDataString(renderedFilter));
         }
     }
 }

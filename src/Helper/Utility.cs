@@ -193,8 +193,8 @@ namespace DorreNex.priroto.rest.Helper
                                     SplitConvert = crmSplitConvert?.Convert
                                 };
 
-                                // SplitConvert is null without CrmSplitConvert, which
-                                // ConvertToString then passes to string.Join as the separator.
+                                // SplitConvert is null without CrmSplitConvert, and
+                                // ConvertToString then joins the list with ",".
                                 fields.Add(field);
                             }
                             else
@@ -273,8 +273,8 @@ namespace DorreNex.priroto.rest.Helper
                             var list = (List<string>) value;
 
                             // Joined with the configured separator, e.g. ["a","b"] with ";" gives
-                            // "a;b".
-                            return string.Join(fieldInfo.SplitConvert, list);
+                            // "a;b"; without one, "," as for JArray values.
+                            return string.Join(fieldInfo.SplitConvert ?? ",", list);
                         }
 
                     if (type == typeof(JArray))

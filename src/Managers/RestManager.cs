@@ -40,7 +40,7 @@ namespace DorreNex.priroto.rest.Managers
             {
                 return response.Content;
             }
-            var restError = JsonConvert.DeserializeObject<ApiErrors>(response.Content);
+            var restError = ReadErrors(response);
             // A 404 is returned as the string "404" instead of thrown, and search loops compare
             // against that exact string to stop paging.
             if (restError.Errors.FirstOrDefault()?.Status == ((int)HttpStatusCode.NotFound).ToString())
@@ -133,7 +133,7 @@ namespace DorreNex.priroto.rest.Managers
                     }
                     else
                     {
-                        var error = JsonConvert.DeserializeObject<ApiErrors>(response.Content);
+                        var error = ReadErrors(response);
                         // The CrmException thrown here is caught at once and rewrapped, so callers
                         // always see UnknownException with a "Formula: Formula: " message.
                         try
@@ -162,7 +162,7 @@ namespace DorreNex.priroto.rest.Managers
                 return response2.Content;
             }
 
-            var restError = JsonConvert.DeserializeObject<ApiErrors>(response2.Content);
+            var restError = ReadErrors(response2);
             // As above, the failure always reaches the caller as UnknownException wrapping a
             // CrmException.
             try
@@ -198,7 +198,7 @@ namespace DorreNex.priroto.rest.Managers
             }
             else
             {
-                var error = JsonConvert.DeserializeObject<ApiErrors>(response2.Content);
+                var error = ReadErrors(response2);
                 try
                 {
                     throw new CrmException($"Formula: {error.Errors.FirstOrDefault()?.Detail}");
@@ -210,6 +210,16 @@ namespace DorreNex.priroto.rest.Managers
             }
 
             return data;
+        }
+
+        /// <summary>
+        /// Reads the error list of a failed response. A response without a body, such as a
+        /// network error or a bare 404, gives one error with the response's own status and message.
+        /// </summary>
+        private static ApiErrors ReadErrors(IRestResponse response)
+        {
+            return JsonConvert.DeserializeObject<ApiErrors>(response.Content)
+                   ?? new ApiErrors { Errors = new List<ApiError> { new ApiError { Status = ((int)response.StatusCode).ToString(), Detail = response.ErrorMessage } } };
         }
 
         public static FileUploadResponse FileUploadRequest(string url, string path)
@@ -228,7 +238,7 @@ namespace DorreNex.priroto.rest.Managers
             {
                 return JsonConvert.DeserializeObject<FileUploadResponse>(response.Content);
             }
-            var error = JsonConvert.DeserializeObject<ApiErrors>(response.Content);
+            var error = ReadErrors(response);
             try
             {
                 throw new CrmException(error.Errors.FirstOrDefault()?.Detail);
@@ -251,7 +261,7 @@ namespace DorreNex.priroto.rest.Managers
                 return response2.Content;
             }
 
-            var restError = JsonConvert.DeserializeObject<ApiErrors>(response2.Content);
+            var restError = ReadErrors(response2);
             try
             {
                 throw new CrmException(restError.Errors.FirstOrDefault()?.Detail);

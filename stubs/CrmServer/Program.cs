@@ -111,14 +111,14 @@ namespace CrmServer
         }
 
         /// <summary>
-        /// Any scheme, with a token this service issued.
+        /// A bearer header with a token this service issued.
         /// </summary>
         public bool Signed(string authorization)
         {
             var parts = (authorization ?? "").Split(' ');
             lock (tokens)
             {
-                return parts.Length == 2 && tokens.Contains(parts[1]);
+                return parts.Length == 2 && parts[0] == "Bearer" && tokens.Contains(parts[1]);
             }
         }
 

@@ -59,7 +59,7 @@ namespace DorreNex.priroto.rest.Tests
             var filter = Builders<Account>.Filter.Eq("name", "Acme") & Builders<Account>.Filter.Gte("size", 5);
 
             Assert.Equal("/accounts?include=owner,contacts,contacts.owner,contacts.files,contacts.files.owner&fields[accounts]=id,name,tags,founded,status,label"
-                + "&fields[owner]=id,user_name&fields[contacts]=id,last_name&fields[users]=id,user_name&fields[files]=id,name&fields[users]=id,user_name&filter={ \"name\" : \"Acme\", \"size\" : { \"$gte\" : 5 } }&sort=-name&page[size]=50&page[number]=3",
+                + "&fields[owner]=id,user_name&fields[contacts]=id,last_name&fields[users]=id,user_name&fields[files]=id,name&fields[users]=id,user_name&filter=%7B%20%22name%22%20%3A%20%22Acme%22%2C%20%22size%22%20%3A%20%7B%20%22%24gte%22%20%3A%205%20%7D%20%7D&sort=-name&page[size]=50&page[number]=3",
                 UrlHelper.CreateSearchUrl(search, info, filter).ToString());
 
             var related = new CrmSearch { Module = Module.Contacts, RootModule = Module.Accounts, Id = 5, Buffer = 10, CrmRelations = new List<CrmRelation> { new CrmRelation(ContactsRelations.Owner) } };
@@ -108,7 +108,9 @@ namespace DorreNex.priroto.rest.Tests
             set.DefaultBuffer();
             Assert.Equal(7, set.Buffer);
 
-            Assert.Throws<DivideByZeroException>(() => new CrmSearch { Fields = new string[0] }.DefaultBuffer());
+            var emptyFields = new CrmSearch { Fields = new string[0] };
+            emptyFields.DefaultBuffer();
+            Assert.Equal(25000, emptyFields.Buffer);
         }
     }
 }

@@ -118,6 +118,7 @@ namespace DorreNex.priroto.rest.Tests
             RestManager.DeleteRequest("accounts/" + account.Id);
 
             Assert.Equal("404", RestManager.GetRequest("accounts/" + account.Id));
+            Assert.Equal("404", RestManager.GetRequest("accounts/" + account.Id + "x"));
         }
 
         [Fact]
@@ -126,10 +127,10 @@ namespace DorreNex.priroto.rest.Tests
             server.SignIn();
             foreach (var name in new[] { "Page b", "Page e", "Page a", "Page d", "Page c", "Other" })
             {
-                SaveManager.SaveObject(new Account { Name = name, Status = "paged" }, null);
+                SaveManager.SaveObject(new Account { Name = name, Status = "paged & sorted" }, null);
             }
-            var search = new CrmSearch { Buffer = 2, Limit = 3, SortOrder = new CrmSortOrder(new[] { "name" }, SearchOrder.Desc) };
-            var filter = Builders<Account>.Filter.Eq("status", "paged") & Builders<Account>.Filter.Gte("name", "Page");
+            var search = new CrmSearch { Buffer = 2, Limit = 3, SortOrder = new CrmSortOrder(new[] { "status", "name" }, SearchOrder.Desc) };
+            var filter = Builders<Account>.Filter.Eq("status", "paged & sorted") & Builders<Account>.Filter.Gte("name", "Page");
 
             var found = SearchManager.SearchFromItemInfo(search, Utility.GetObjectInfo(typeof(Account)), filter).Cast<Account>();
 
