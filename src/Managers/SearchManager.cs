@@ -34,9 +34,8 @@ namespace DorreNex.priroto.rest.Managers
             }
             // The page size in force after DefaultBuffer; offsets and the full-page test use this
             // value.
-            int initBuffer = search.Buffer;
             search.DefaultBuffer();
-            initBuffer = search.Buffer;
+            int initBuffer = search.Buffer;
             while (true)
             {
                 int buffer = search.Buffer;
@@ -101,9 +100,8 @@ namespace DorreNex.priroto.rest.Managers
             {
                 search.Fields = itemInfo.GetCrmFields();
             }
-            int initBuffer = search.Buffer;
             search.DefaultBuffer();
-            initBuffer = search.Buffer;
+            int initBuffer = search.Buffer;
             while (true)
             {
                 int buffer = search.Buffer;
