@@ -47,14 +47,6 @@ namespace DorreNex.priroto.rest.Managers
             {
                 return ((int)HttpStatusCode.NotFound).ToString();
             }
-            try
-            {
-                var error = restError.Errors.FirstOrDefault()?.Detail;
-            }
-            catch (System.Exception ex)
-            {
-                throw new UnknownException(ex.Message, ex);
-            }
             // Any other failure throws CrmException with the first error's detail, which is null
             // when the error list is empty.
             throw new CrmException(restError.Errors.FirstOrDefault()?.Detail);
@@ -80,7 +72,7 @@ namespace DorreNex.priroto.rest.Managers
                     // The on-create request sends empty attributes so the server returns only its
                     // computed defaults, not values derived from the caller's fields.
                     jsonData["data"]["attributes"] = JToken.FromObject(JsonConvert.DeserializeObject("{}"));
-                    JToken meta = JToken.Parse("{\"formula_type\":\"on_create\",\"scope\":\"entity\"}"); ;
+                    JToken meta = JToken.Parse("{\"formula_type\":\"on_create\",\"scope\":\"entity\"}");
                     jsonData.Add("meta", meta);
                     data = jsonData.ToString();
                     var request = new RestRequest { Method = Method.POST };
