@@ -60,11 +60,11 @@ namespace DorreNex.priroto.rest.Managers
                 // Keeps the caller's attributes so they can be merged back after the server
                 // returns on-create defaults.
                 var dataWithoutFormulas = data;
-                var restFormat = new RestClient(CrmUrl + "fieldformulas?lang=" + runFormulaLanguage);
+                var restFormulas = new RestClient(CrmUrl + "fieldformulas?lang=" + runFormulaLanguage);
 
                 if (method == Method.PATCH)
                 {
-                    data = RunPatchFormulas(data, restFormat);
+                    data = RunPatchFormulas(data, restFormulas);
                 }
                 else if (method == Method.POST) // Create new object
                 {
@@ -79,8 +79,8 @@ namespace DorreNex.priroto.rest.Managers
                     request.AddParameter("application/vnd.api+json", data, ParameterType.RequestBody);
                     request.RequestFormat = DataFormat.Json;
                     request.AddHeader("Accept", "application/vnd.api+json");
-                    Authenticator?.Authenticate(restFormat, request, CrmUrl);
-                    var response = restFormat.Execute(request);
+                    Authenticator?.Authenticate(restFormulas, request, CrmUrl);
+                    var response = restFormulas.Execute(request);
 
                     if (response.IsSuccessful)
                     {
@@ -111,16 +111,16 @@ namespace DorreNex.priroto.rest.Managers
 
                                 // The merged payload still goes through on-save formulas, so a new
                                 // record gets both on-create and on-save results.
-                                data = RunPatchFormulas(originalData.ToString(), restFormat);
+                                data = RunPatchFormulas(originalData.ToString(), restFormulas);
                             }
                             else
                             {
-                                data = RunPatchFormulas(dataWithoutFormulas, restFormat);
+                                data = RunPatchFormulas(dataWithoutFormulas, restFormulas);
                             }
                         }
                         else
                         {
-                            data = RunPatchFormulas(dataWithoutFormulas, restFormat);
+                            data = RunPatchFormulas(dataWithoutFormulas, restFormulas);
                         }
                     }
                     else
@@ -141,20 +141,20 @@ namespace DorreNex.priroto.rest.Managers
             }
 
             var rest = new RestClient(CrmUrl);
-            var request2 = new RestRequest(url, method);
+            var saveRequest = new RestRequest(url, method);
             // Sends whatever the formula passes returned, so the saved body is the server's
             // formula response, not the caller's original JSON.
-            request2.AddParameter("application/vnd.api+json", data, ParameterType.RequestBody);
-            request2.RequestFormat = DataFormat.Json;
-            request2.AddHeader("accept", "application/vnd.api+json");
-            Authenticator?.Authenticate(rest, request2, CrmUrl);
-            var response2 = rest.Execute(request2);
-            if (response2.IsSuccessful)
+            saveRequest.AddParameter("application/vnd.api+json", data, ParameterType.RequestBody);
+            saveRequest.RequestFormat = DataFormat.Json;
+            saveRequest.AddHeader("accept", "application/vnd.api+json");
+            Authenticator?.Authenticate(rest, saveRequest, CrmUrl);
+            var saveResponse = rest.Execute(saveRequest);
+            if (saveResponse.IsSuccessful)
             {
-                return response2.Content;
+                return saveResponse.Content;
             }
 
-            var restError = ReadErrors(response2);
+            var restError = ReadErrors(saveResponse);
             // As above, the failure always reaches the caller as UnknownException wrapping a
             // CrmException.
             try
@@ -177,20 +177,20 @@ namespace DorreNex.priroto.rest.Managers
             // "{" followed by a member; an empty object "{}" would leave a trailing comma.
             var jsonFormula = data.Insert(1, formulaTag);
 
-            var request2 = new RestRequest { Method = Method.POST };
-            request2.AddParameter("application/vnd.api+json", jsonFormula, ParameterType.RequestBody);
-            request2.RequestFormat = DataFormat.Json;
-            request2.AddHeader("Accept", "application/vnd.api+json");
-            Authenticator?.Authenticate(rest, request2, CrmUrl);
-            var response2 = rest.Execute(request2);
+            var request = new RestRequest { Method = Method.POST };
+            request.AddParameter("application/vnd.api+json", jsonFormula, ParameterType.RequestBody);
+            request.RequestFormat = DataFormat.Json;
+            request.AddHeader("Accept", "application/vnd.api+json");
+            Authenticator?.Authenticate(rest, request, CrmUrl);
+            var response = rest.Execute(request);
 
-            if (response2.IsSuccessful)
+            if (response.IsSuccessful)
             {
-                data = response2.Content;
+                data = response.Content;
             }
             else
             {
-                var error = ReadErrors(response2);
+                var error = ReadErrors(response);
                 try
                 {
                     throw new CrmException($"Formula: {error.Errors.FirstOrDefault()?.Detail}");
@@ -247,13 +247,13 @@ namespace DorreNex.priroto.rest.Managers
             var request = new RestRequest(url, Method.DELETE) { RequestFormat = DataFormat.Json };
             request.AddHeader("accept", "application/vnd.api+json");
             Authenticator?.Authenticate(rest, request, CrmUrl);
-            var response2 = rest.Execute(request);
-            if (response2.IsSuccessful)
+            var response = rest.Execute(request);
+            if (response.IsSuccessful)
             {
-                return response2.Content;
+                return response.Content;
             }
 
-            var restError = ReadErrors(response2);
+            var restError = ReadErrors(response);
             try
             {
                 throw new CrmException(restError.Errors.FirstOrDefault()?.Detail);
