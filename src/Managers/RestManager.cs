@@ -71,7 +71,7 @@ namespace DorreNex.priroto.rest.Managers
                     JObject jsonData = JObject.Parse(data);
                     // The on-create request sends empty attributes so the server returns only its
                     // computed defaults, not values derived from the caller's fields.
-                    jsonData["data"]["attributes"] = JToken.FromObject(JsonConvert.DeserializeObject("{}"));
+                    jsonData["data"]["attributes"] = new JObject();
                     JToken meta = JToken.Parse("{\"formula_type\":\"on_create\",\"scope\":\"entity\"}");
                     jsonData.Add("meta", meta);
                     data = jsonData.ToString();

@@ -55,7 +55,7 @@ namespace DorreNex.priroto.rest.Managers
                 }
                 else
                 {
-                    var result = RestRequest(serialized, Method.POST, item.ModuleLower.ToLower(), formulaLanguage);
+                    var result = RestRequest(serialized, Method.POST, item.ModuleLower, formulaLanguage);
                     // A newly created object takes the id from the response; 0 only where the
                     // response has none.
                     response.AddRange(CrmObject.CreateDynamicData<T>(0, item.Module, result));
